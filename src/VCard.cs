@@ -97,13 +97,13 @@ namespace MakeVcard
             // nothing between them instead of a comma.
             if (OrganizationAddressStreet.Trim() == string.Empty && OrganizationAddressCity.Trim() == string.Empty)
             {
-                // LABEL values contain raw newline characters, so each label takes up more than
-                // one physical line of the output.
-                vCard.AppendLine("LABEL;TYPE=WORK:" + OrganizationAddressStreet + "\n" + OrganizationAddressCity + NoCommaAddress.Trim() + OrganizationAddressPostalCode + "\n" + OrganizationAddressCountry);
+                // LABEL values separate their parts with an escaped line break (backslash and n),
+                // so each label stays on one line of the output.
+                vCard.AppendLine("LABEL;TYPE=WORK:" + OrganizationAddressStreet + "\\n" + OrganizationAddressCity + NoCommaAddress.Trim() + OrganizationAddressPostalCode + "\\n" + OrganizationAddressCountry);
             }
             else
             {
-                vCard.AppendLine("LABEL;TYPE=WORK:" + OrganizationAddressStreet + "\n" + OrganizationAddressCity + CommaAddress.Trim() + OrganizationAddressPostalCode + "\n" + OrganizationAddressCountry);
+                vCard.AppendLine("LABEL;TYPE=WORK:" + OrganizationAddressStreet + "\\n" + OrganizationAddressCity + CommaAddress.Trim() + OrganizationAddressPostalCode + "\\n" + OrganizationAddressCountry);
             }
             vCard.AppendLine("TEL;TYPE=HOME;VOICE:" + this.HomeTelephoneNumber);
             vCard.AppendLine("TEL;TYPE=CELL;VOICE:" + this.MobileNumber);
@@ -113,11 +113,11 @@ namespace MakeVcard
 
             if (HomeAddressStreet.Trim() == string.Empty && HomeAddressCity.Trim() == string.Empty)
             {
-                vCard.AppendLine("LABEL;TYPE=HOME:" + HomeAddressStreet + "\n" + HomeAddressCity + NoCommaAddress.Trim() + HomeAddressPostalCode + "\n" + HomeAddressCountry);
+                vCard.AppendLine("LABEL;TYPE=HOME:" + HomeAddressStreet + "\\n" + HomeAddressCity + NoCommaAddress.Trim() + HomeAddressPostalCode + "\\n" + HomeAddressCountry);
             }
             else
             {
-                vCard.AppendLine("LABEL;TYPE=HOME:" + HomeAddressStreet + "\n" + HomeAddressCity + CommaAddress.Trim() + HomeAddressPostalCode + "\n" + HomeAddressCountry);
+                vCard.AppendLine("LABEL;TYPE=HOME:" + HomeAddressStreet + "\\n" + HomeAddressCity + CommaAddress.Trim() + HomeAddressPostalCode + "\\n" + HomeAddressCountry);
             }
 
 
