@@ -124,10 +124,9 @@ namespace MakeVcard
             vCard.AppendLine("NOTE:" + this.Note);
             if (this.Photo.Trim().Length > 0)
             {
-                // The Photo text is UTF-8 encoded and then Base64 encoded as it stands. For
-                // example "ab" becomes "YWI=". No image file is read here, and the Image byte
-                // array is not used.
-                byte[] ImageByteData = UTF8Encoding.UTF8.GetBytes(this.Photo);
+                // The image data is Base64 encoded: the Image byte array when it is set, else the
+                // bytes of the image file that Photo names.
+                byte[] ImageByteData = this.Image ?? System.IO.File.ReadAllBytes(this.Photo);
                 vCard.AppendLine("PHOTO;ENCODING=BASE64;TYPE=JPG:" + Convert.ToBase64String(ImageByteData));
                 // An empty line follows the Base64 photo data, before END:VCARD.
                 vCard.AppendLine(string.Empty);

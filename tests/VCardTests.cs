@@ -28,7 +28,8 @@ namespace MakeVcard.Tests
                 OrganizationAddressCountry = "USA",
                 HomeAddressStreet = "2 Elm St",
                 HomeAddressCity = "Shelbyville",
-                Photo = "ab"
+                Photo = "photo.jpg",
+                Image = new byte[] { 0xFF, 0xD8, 0xFF }
             };
 
             string[] lines = Lines(card);
@@ -43,7 +44,7 @@ namespace MakeVcard.Tests
             Assert.Contains("ORG:Acme (Sales)", lines);
             Assert.Contains("ADR;TYPE=WORK:;;1 Main St;Springfield;IL;62701;USA", lines);
             Assert.Contains("LABEL;TYPE=WORK:1 Main St\\nSpringfield,62701\\nUSA", lines);
-            Assert.Contains("PHOTO;ENCODING=BASE64;TYPE=JPG:YWI=", lines);
+            Assert.Contains("PHOTO;ENCODING=BASE64;TYPE=JPG:/9j/", lines);
         }
 
         [Fact]
@@ -68,6 +69,27 @@ namespace MakeVcard.Tests
             Assert.Contains("LABEL;TYPE=WORK:\\n62701\\nUSA", lines);
             Assert.DoesNotContain(lines, line => line.StartsWith("PHOTO"));
             Assert.NotEqual("", lines[lines.Length - 3]);
+        }
+
+        [Fact]
+        public void ToStringReadsThePhotoFileWhenNoImageIsSet()
+        {
+            string path = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllBytes(path, new byte[] { 0xFF, 0xD8, 0xFF });
+            VCard card = new VCard
+            {
+                Department = "",
+                OrganizationAddressStreet = "",
+                OrganizationAddressCity = "",
+                HomeAddressStreet = "",
+                HomeAddressCity = "",
+                Photo = path
+            };
+
+            string[] lines = Lines(card);
+            System.IO.File.Delete(path);
+
+            Assert.Contains("PHOTO;ENCODING=BASE64;TYPE=JPG:/9j/", lines);
         }
     }
 }
